@@ -113,6 +113,7 @@ public class DisplayData : MonoBehaviour
             recibe = false;
         }
         GUILayout.Space(Screen.width - 250);
+        GUILayout.Label(signalIcons[indexSignalIcons]);
         GUILayout.EndHorizontal();
         GUILayout.Label("Attention1:" + attention1);
         GUILayout.Label("Meditation1:" + meditation1);

@@ -9,7 +9,6 @@ public class LeapListener : Listener
 	public override void OnInit(Controller cntrlr)
 	{
 		Debug.Log("LeapListener Initialized");
-		this.cur_state = false;
 	}
 	
 	

@@ -1,5 +1,6 @@
 using UnityEngine;
 using Leap;
+using Screen = UnityEngine.Screen;
 
 public class MainMenu : MonoBehaviour {
 	
