@@ -28,9 +28,12 @@ public static class Game
             Build(Application.loadedLevel);
         }
         GameObject[] objects = GameObject.all.ToArray();
-        foreach (GameObject obj in objects.Where(started.Add))
+        foreach (GameObject obj in objects)
         {
-            obj.SendMessage("Start");
+            if (started.Add(obj))
+            {
+                obj.SendMessage("Start");
+            }
         }
         Send(objects, "FixedUpdate");
         gravity = Physics2D.gravity;
