@@ -45,6 +45,18 @@ public class GameTests
         return GameObject.Find("NeuroSkyTGCController").GetComponent<TGCConnectionController>();
     }
 
+    private static TGCConnectionController BlinkTwiceWithAttention70(int framesApart)
+    {
+        Load(1, false);
+        TGCConnectionController headset = Connect();
+        headset.Read(10, 70, 40);
+        headset.Blink(60);
+        Game.Frames(framesApart);
+        headset.Blink(90);
+        Game.Frames(2);
+        return headset;
+    }
+
     private static string BarSprite()
     {
         return GameObject.FindWithTag("BarraConcentracion").GetComponent<SpriteRenderer>().sprite.name;
@@ -183,13 +195,7 @@ public class GameTests
     [Fact]
     public void HeadsetDoubleBlinkWithAttentionTurnsGravityUp()
     {
-        Load(1, false);
-        TGCConnectionController headset = Connect();
-        headset.Read(10, 70, 40);
-        headset.Blink(60);
-        Game.Frame();
-        headset.Blink(90);
-        Game.Frames(2);
+        TGCConnectionController headset = BlinkTwiceWithAttention70(1);
         Assert.True(Shows("Attention1:70") && Shows("Meditation1:40") && Shows("Blink1:90") && Shows("signal0"));
         Assert.Equal(9.8f, Game.gravity.y);
         Assert.Equal(9.8f, GameObject.Find("NeuroSkyTGCController").GetComponent<DisplayData>().getGravedad());
@@ -205,13 +211,7 @@ public class GameTests
     [Fact]
     public void BlinksMoreThanASecondApartDoNotCount()
     {
-        Load(1, false);
-        TGCConnectionController headset = Connect();
-        headset.Read(10, 70, 40);
-        headset.Blink(60);
-        Game.Frames(52);
-        headset.Blink(90);
-        Game.Frames(2);
+        BlinkTwiceWithAttention70(52);
         Assert.Equal(-9.8f, Game.gravity.y);
     }
 
