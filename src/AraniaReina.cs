@@ -22,7 +22,7 @@ public class AraniaReina : MonoBehaviour
         {
             // Damage needs impact momentum (relative speed times the player's mass) above
             // resistencia, so a shrunken, lighter player may bounce off harmlessly.
-            if (info.relativeVelocity.magnitude * info.rigidbody.mass > resistencia)
+            if (vida > 0 && info.relativeVelocity.magnitude * info.rigidbody.mass > resistencia)
             {
                 vida -= 25;
                 transform.RotateAround(transform.position, Vector3.forward, 135);

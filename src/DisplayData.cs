@@ -172,13 +172,13 @@ public class DisplayData : MonoBehaviour
             if (attention1 > 55 && confirmacion)
             {
                 Debug.Log("Gravedad: " + gravedad);
-                gravedad = Mathf.Abs(gravedad);
+                gravedad = 9.8f;
             }
             else
             {
                 confirmacion = false;
                 Debug.Log("Gravedad: " + gravedad);
-                gravedad = -Mathf.Abs(gravedad);
+                gravedad = -9.8f;
             }
         }
         else

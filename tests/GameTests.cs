@@ -14,7 +14,6 @@ public class GameTests
         Controller.handsInView.Clear();
         Puntuacion.muertes = 0;
         DisplayData.recibe = false;
-        DisplayData.gravedad = -9.8f;
         AudioSource.lastPlayed = null;
         Application.LoadLevel(level);
         InicioNivel.instrucciones = instrucciones;
@@ -243,6 +242,10 @@ public class GameTests
         player.rigidbody2D.velocity = new Vector2(1, 0);
         Game.Frames(2);
         Assert.Equal(1f, Game.gravity.y);
+        Application.LoadLevel(2);
+        Connect().Read(10, 0, 0);
+        Game.Frames(2);
+        Assert.Equal(-9.8f, Game.gravity.y);
     }
 
     [Fact]
@@ -368,6 +371,9 @@ public class GameTests
         Assert.Equal(540f, reina.transform.eulerAngles.z);
         Game.Frame();
         Assert.True(Shows("square") && Shows("fin") && Shows("Vida: 0"));
+        reina.gameObject.SendMessage("OnCollisionEnter2D", hit);
+        Game.Frame();
+        Assert.True(Shows("fin") && Shows("Vida: 0"));
     }
 
     [Fact]
