@@ -137,6 +137,14 @@ public static class Game
         Controller.handsInView.Clear();
     }
 
+    /// <summary>Presses the headset's Connect button for one frame; gives the headset.</summary>
+    public static TGCConnectionController Connect()
+    {
+        Input.pressedButton = "Connect";
+        Frame();
+        return GameObject.Find("NeuroSkyTGCController").GetComponent<TGCConnectionController>();
+    }
+
     public static void Frames(int count)
     {
         for (int i = 0; i < count; i++)
@@ -166,9 +174,7 @@ public static class Game
         Console.WriteLine("-- after '-': gravity " + gravity);
 
         Console.WriteLine("-- Connect is pressed; attention 70 and two blinks come in");
-        TGCConnectionController headset = GameObject.Find("NeuroSkyTGCController").GetComponent<TGCConnectionController>();
-        Input.pressedButton = "Connect";
-        Frame();
+        TGCConnectionController headset = Connect();
         headset.Read(10, 70, 40);
         headset.Blink(60);
         Frame();

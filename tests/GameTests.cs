@@ -37,17 +37,10 @@ public class GameTests
         return new GameObject(name) { tag = tag }.AddComponent<T>();
     }
 
-    private static TGCConnectionController Connect()
-    {
-        Input.pressedButton = "Connect";
-        Game.Frame();
-        return GameObject.Find("NeuroSkyTGCController").GetComponent<TGCConnectionController>();
-    }
-
     private static TGCConnectionController BlinkTwiceWithAttention70(int framesApart)
     {
         Load(1, false);
-        TGCConnectionController headset = Connect();
+        TGCConnectionController headset = Game.Connect();
         headset.Read(10, 70, 40);
         headset.Blink(60);
         Game.Frames(framesApart);
@@ -218,7 +211,7 @@ public class GameTests
     public void SignalIconBands()
     {
         Load(1, false);
-        TGCConnectionController headset = Connect();
+        TGCConnectionController headset = Game.Connect();
         foreach ((int poorSignal, string icon) in new[] { (24, "signal0"), (25, "signal4"), (51, "signal3"), (78, "signal2"), (106, "signal2"), (107, "signal1") })
         {
             headset.Read(poorSignal, 0, 0);
@@ -232,7 +225,7 @@ public class GameTests
     {
         GameObject player = Load(1, false);
         GameObject.Find("NeuroSkyTGCController").GetComponent<DisplayData>().nivelIntermedio = true;
-        TGCConnectionController headset = Connect();
+        TGCConnectionController headset = Game.Connect();
         headset.Read(10, 0, 95);
         Game.Frames(2);
         Assert.Equal((-9.8f, "nivel9"), (Game.gravity.y, BarSprite()));
@@ -243,7 +236,7 @@ public class GameTests
         Game.Frames(2);
         Assert.Equal(1f, Game.gravity.y);
         Application.LoadLevel(2);
-        Connect().Read(10, 0, 0);
+        Game.Connect().Read(10, 0, 0);
         Game.Frames(2);
         Assert.Equal(-9.8f, Game.gravity.y);
     }
@@ -252,7 +245,7 @@ public class GameTests
     public void ConcentrationBarFollowsAttention()
     {
         Load(1, false);
-        Connect().Read(10, 30, 95);
+        Game.Connect().Read(10, 30, 95);
         Game.Frame();
         Assert.Equal("nivel3", BarSprite());
     }
