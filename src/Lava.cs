@@ -20,10 +20,10 @@ public class Lava : MonoBehaviour {
 			Debug.Log ("Enter " + lavaNumber);
 			// Lava numbered 2 looks for tag "CheckPoint2"; with no match the death still counts
 			// and the sound plays, but the player stays put.
-			GameObject chechpoint = GameObject.FindWithTag("CheckPoint" + lavaNumber);
-			if(chechpoint != null){
+			GameObject checkpoint = GameObject.FindWithTag("CheckPoint" + lavaNumber);
+			if(checkpoint != null){
 				
-				info.gameObject.transform.position = chechpoint.transform.position;
+				info.gameObject.transform.position = checkpoint.transform.position;
 				
 			}
 			AudioSource.PlayClipAtPoint(efecto, transform.position, 0.8f);
