@@ -17,10 +17,9 @@ public class BotonMenu : MonoBehaviour
 
     void OnGUI()
     {
-        Vector3 posicion = transform.position;
         // GUI rects use screen pixels, so the world position is read directly as pixel
         // coordinates.
-        if (GUI.Button(new Rect(posicion.x, transform.position.y, imagen.width, imagen.height), imagen))
+        if (GUI.Button(new Rect(transform.position.x, transform.position.y, imagen.width, imagen.height), imagen))
         {
             Application.LoadLevel(1);
         }
