@@ -30,7 +30,7 @@ public class LeapListener : Listener
 				
 				// Normalized z runs 0 to 1 across the interaction box; under 0.1 counts as pushed
 				// forward.
-				this.cur_state = (fingerTipInBox.z < 0.1f) ? true: false;
+				this.cur_state = fingerTipInBox.z < 0.1f;
 				
 				Leap.Screen screen = cntrlr.LocatedScreens.ClosestScreenHit(fingerRight);
 				
