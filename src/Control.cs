@@ -76,7 +76,6 @@ public class Control : MonoBehaviour
         frame = controller.Frame();
         if (!InicioNivel.instrucciones)
         {
-            frame = controller.Frame();
             if (frame.Hands.Count > 0)
             {
                 rightHand = frame.Hands.Rightmost;
